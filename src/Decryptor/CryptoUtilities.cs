@@ -44,7 +44,7 @@ namespace DoNexDecrypt.Decryptor
                     throw new ArgumentException("Provided encrypted file does not have a valid footer. Please use different file samples.");
                 // The footer is the last FOOTER_SIZE bytes of the encrypted file and is stored
                 // with the key.
-                const int FOOTER_SIZE = (int)Parameters.FOOTER_SIZE;
+                const int FOOTER_SIZE = (int)Parameters.DONEX_FOOTER_LENGTH_BYTES;
                 byte[] footerBytes = new byte[FOOTER_SIZE];
                 encryptedFileStream.Seek(-FOOTER_SIZE, SeekOrigin.End);
                 if (encryptedFileStream.Read(footerBytes, 0, footerBytes.Length) != footerBytes.Length)

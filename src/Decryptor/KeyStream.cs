@@ -22,9 +22,9 @@ namespace DoNexDecrypt.Decryptor
         /// </summary>
         public bool Loaded { get { return Bytes != null && FooterBytes != null; } }
         /// <summary>
-        /// A key shorter than KEYSTREAM_LENGTH can only decrypt files shorter than the key.
+        /// A key shorter than MAX_KEYSTREAM_LENGTH_BYTES can only decrypt files shorter than the key.
         /// </summary>
-        public bool CompleteKey { get { return Loaded && Bytes.Length >= Parameters.KEYSTREAM_LENGTH; } }
+        public bool CompleteKey { get { return Loaded && Bytes.Length >= Parameters.MAX_KEYSTREAM_LENGTH_BYTES; } }
         public UInt32 Version { get; private set; }
 
         public KeyStream(UInt32 version)
@@ -45,7 +45,7 @@ namespace DoNexDecrypt.Decryptor
         private void SetKeyStream(byte[] keyStream, byte[] footer)
         {
             // Longer keys are rejected; shorter ones are allowed and count as incomplete.
-            if (keyStream.Length > Parameters.KEYSTREAM_LENGTH)
+            if (keyStream.Length > Parameters.MAX_KEYSTREAM_LENGTH_BYTES)
                 throw new ArgumentException("Keystream too long");
             Bytes = keyStream;
             FooterBytes = footer;
@@ -79,17 +79,17 @@ namespace DoNexDecrypt.Decryptor
                 throw new ArgumentException("Invalid key file provided. Header mismatch");
             UInt32 version = reader.ReadUInt32();
             // Older versions are accepted; only versions above this build's are refused.
-            if (version > Parameters.KEYSTREAM_VERSION)
+            if (version > Parameters.MAX_SUPPORTED_VERSION)
                 throw new ArgumentException("Key file was produced by a newer version of the decryptor. This decryptor will not work!");
             UInt32 keyLength = reader.ReadUInt32();
             // The length is checked before reading so a damaged file cannot request a huge buffer.
-            if (keyLength > Parameters.KEYSTREAM_LENGTH)
+            if (keyLength > Parameters.MAX_KEYSTREAM_LENGTH_BYTES)
                 throw new ArgumentException("Invalid key file provided. Unexpected key length");
             byte[] keyBytes = reader.ReadBytes((int)keyLength);
             if (keyLength != keyBytes.Length)
                 throw new ArgumentException("Invalid key file provided. Key length does not match file contents");
             UInt32 footerLength = reader.ReadUInt32();
-            if (footerLength != Parameters.FOOTER_SIZE)
+            if (footerLength != Parameters.DONEX_FOOTER_LENGTH_BYTES)
                 throw new ArgumentException("Invalid key file provided. Unexpected footer length");
             byte[] footerBytes = reader.ReadBytes((int)footerLength);
             if (footerLength != footerBytes.Length)

@@ -1,4 +1,3 @@
-using DoNexDecrypt.Decryptor.FileFormats;
 using DoNexDecrypt.Exceptions;
 using System;
 using System.Collections.Concurrent;

@@ -4,12 +4,6 @@ using System.Windows.Forms;
 
 namespace DoNexDecrypt.GUI
 {
-    enum NavigationDirection
-    {
-        Backward,
-        Forward
-    }
-
     /// <summary>
     /// Owns the shared back and forward buttons, letting each screen relabel, enable or rewire
     /// them.
