@@ -71,7 +71,7 @@ namespace DoNexDecrypt.Decryptor
 
             using (CancellationTokenSource userCancelled = new CancellationTokenSource())
             {
-                List<Action> decryptors = new List<Action>
+                List<Func<Task>> decryptors = new List<Func<Task>>
                 {
                     async () =>
                     {
@@ -114,7 +114,7 @@ namespace DoNexDecrypt.Decryptor
                 {
                     Task.WaitAll(tasks.ToArray());
                 } 
-                catch(OperationCanceledException)
+                catch(AggregateException ex) when (ex.InnerExceptions.All(inner => inner is OperationCanceledException))
                 {
                     // Suppress user cancellation.
                 }

@@ -25,8 +25,7 @@ namespace DoNexDecrypt.GUI
 
         private void InitializeDecryptionIssuesReport()
         {
-            // Every section passes last: false, so a separator line also follows the final
-            // non-empty section.
+            // Only the final section passes last: true, so no separator line follows it.
             AddIssuesToReport("Files with issues for which decryption was attempted:",
                 last: false,
                 decryptionIssues[FileDecryptionIssue.AttemptedWithInvalidFooter]);
@@ -40,7 +39,7 @@ namespace DoNexDecrypt.GUI
                 decryptionIssues[FileDecryptionIssue.SkippedWithUnmatchedFooter]);
 
             AddIssuesToReport("Files that were skipped due to unexpected I/O errors:",
-                last: false,
+                last: true,
                 decryptionIssues[FileDecryptionIssue.UnexpectedIOError]);
         }
 

@@ -11,6 +11,7 @@ namespace DoNexDecrypt.GUI
     {
         private readonly UINavigation navigation;
         private readonly KeySelectionScreen keySelectionScreen;
+        private readonly DecryptionScreen decryptionScreen;
 
         public Main()
         {
@@ -23,6 +24,18 @@ namespace DoNexDecrypt.GUI
                 OpenEncryptedFile = this.openEncryptedFileButton,
                 VisibleLog = this.keySelectionLogTextBox
             });
+            this.decryptionScreen = new DecryptionScreen(this.decryptionGroupBox, this.navigation, new DecryptionScreen.Parameters
+            {
+                AddFolder = this.addFolderButton,
+                Folders = this.foldersListBox,
+                EncryptedFileExtension = this.encryptedFileExtensionTextBox,
+                ThreadCount = this.threadCountUpDown,
+                DecryptionMode = this.decryptionModeComboBox,
+                AcceptDisclaimer = this.disclaimerCheckBox,
+                VisibleLog = this.decryptionLogTextBox
+            });
+            this.keySelectionScreen.NextScreen = this.decryptionScreen;
+            this.decryptionScreen.PreviousScreen = this.keySelectionScreen;
             this.keySelectionScreen.NavigateTo();
         }
 
