@@ -16,6 +16,7 @@ namespace DoNexDecrypt.Tests
 
             Assert.True(main.Controls.Find("keySelectionGroupBox", true)[0].Visible);
             Assert.False(main.Controls.Find("nextButton", true)[0].Enabled);
+            Assert.False(main.Controls.Find("saveKeyButton", true)[0].Enabled);
             Assert.Equal("Close", back.Text);
             back.PerformClick();
             Assert.True(main.IsDisposed);

@@ -11,6 +11,8 @@ namespace DoNexDecrypt.GUI
     /// </summary>
     class KeySelectionScreen : BaseDecryptorScreen
     {
+        private static readonly string keyFileFilter = $"Key file|*.{KeyStream.KEYFILE_EXTENSION}";
+
         private Parameters parameters;
 
         private string originalFilePath;
@@ -19,6 +21,8 @@ namespace DoNexDecrypt.GUI
         {
             public Button OpenOriginalFile;
             public Button OpenEncryptedFile;
+            public Button LoadKey;
+            public Button SaveKey;
             public TextBox VisibleLog;
         }
 
@@ -30,6 +34,8 @@ namespace DoNexDecrypt.GUI
             // would run recovery twice per click.
             this.parameters.OpenOriginalFile.Click += OpenOriginalFile_Click; 
             this.parameters.OpenEncryptedFile.Click += OpenEncryptedFile_Click;
+            this.parameters.LoadKey.Click += LoadKey_Click;
+            this.parameters.SaveKey.Click += SaveKey_Click;
         }
 
         public override void NavigateTo()
@@ -78,6 +84,47 @@ namespace DoNexDecrypt.GUI
                 }
             }
             AttemptKeyRecoveryFromFiles();
+        }
+
+        private void LoadKey_Click(object sender, EventArgs e)
+        {
+            var dialog = BuildSampleFileDialog(keyFileFilter);
+            if (DialogResult.OK != dialog.ShowDialog())
+                return;
+            try
+            {
+                KeyStream keyStream;
+                using (FileStream stream = File.OpenRead(dialog.FileName))
+                    keyStream = KeyStream.LoadFromStream(stream);
+                if (VerifyUsingIncompleteKeyIfNeeded(keyStream, fromSavedKey: true))
+                {
+                    Settings.Instance.DecryptionKeyStream = keyStream;
+                    AppendMessageToLog($"Loaded key file: {dialog.FileName}");
+                }
+                else
+                {
+                    AppendMessageToLog("Skipped loading incomplete key. Please select another key file or file sample pair.");
+                }
+            }
+            catch (ArgumentException ex)
+            {
+                AppendMessageToLog($"ERROR: {ex.Message}");
+            }
+            UpdateScreenState();
+        }
+
+        private void SaveKey_Click(object sender, EventArgs e)
+        {
+            var dialog = new SaveFileDialog();
+            dialog.AddExtension = true;
+            dialog.DefaultExt = KeyStream.KEYFILE_EXTENSION;
+            dialog.Filter = keyFileFilter;
+            if (DialogResult.OK == dialog.ShowDialog())
+            {
+                using (Stream stream = dialog.OpenFile())
+                    Settings.Instance.DecryptionKeyStream.WriteToStream(stream);
+                AppendMessageToLog($"Saved key file: {dialog.FileName}");
+            }
         }
 
         private OpenFileDialog BuildSampleFileDialog(string filter = "")
@@ -168,6 +215,7 @@ namespace DoNexDecrypt.GUI
         {
             // Next is enabled only when a stored key has both keystream and footer bytes.
             bool nextAvaible = Settings.Instance.DecryptionKeyStream.Loaded;
+            parameters.SaveKey.Enabled = nextAvaible;
             navigation.SetNavigationStateTo(NavigationDirection.Forward, nextAvaible, "Next");
             navigation.SetNavigationStateTo(NavigationDirection.Backward, true, "Close");
             // The back button always closes the tool from this screen, since it is the first step.

@@ -10,6 +10,8 @@ namespace DoNexDecrypt.GUI
         private System.Windows.Forms.GroupBox keySelectionGroupBox;
         private System.Windows.Forms.Button openOriginalFileButton;
         private System.Windows.Forms.Button openEncryptedFileButton;
+        private System.Windows.Forms.Button loadKeyButton;
+        private System.Windows.Forms.Button saveKeyButton;
         private System.Windows.Forms.TextBox keySelectionLogTextBox;
         private System.Windows.Forms.GroupBox decryptionGroupBox;
         private System.Windows.Forms.Label foldersLabel;
@@ -51,6 +53,8 @@ namespace DoNexDecrypt.GUI
             this.keySelectionGroupBox = new System.Windows.Forms.GroupBox();
             this.openOriginalFileButton = new System.Windows.Forms.Button();
             this.openEncryptedFileButton = new System.Windows.Forms.Button();
+            this.loadKeyButton = new System.Windows.Forms.Button();
+            this.saveKeyButton = new System.Windows.Forms.Button();
             this.keySelectionLogTextBox = new System.Windows.Forms.TextBox();
             this.decryptionGroupBox = new System.Windows.Forms.GroupBox();
             this.foldersLabel = new System.Windows.Forms.Label();
@@ -76,6 +80,8 @@ namespace DoNexDecrypt.GUI
             // 
             this.keySelectionGroupBox.Controls.Add(this.openOriginalFileButton);
             this.keySelectionGroupBox.Controls.Add(this.openEncryptedFileButton);
+            this.keySelectionGroupBox.Controls.Add(this.loadKeyButton);
+            this.keySelectionGroupBox.Controls.Add(this.saveKeyButton);
             this.keySelectionGroupBox.Controls.Add(this.keySelectionLogTextBox);
             this.keySelectionGroupBox.Location = new System.Drawing.Point(12, 12);
             this.keySelectionGroupBox.Name = "keySelectionGroupBox";
@@ -102,6 +108,24 @@ namespace DoNexDecrypt.GUI
             this.openEncryptedFileButton.Text = "Encrypted file...";
             this.openEncryptedFileButton.UseVisualStyleBackColor = true;
             // 
+            // loadKeyButton
+            // 
+            this.loadKeyButton.Location = new System.Drawing.Point(296, 25);
+            this.loadKeyButton.Name = "loadKeyButton";
+            this.loadKeyButton.Size = new System.Drawing.Size(130, 30);
+            this.loadKeyButton.TabIndex = 2;
+            this.loadKeyButton.Text = "Load key...";
+            this.loadKeyButton.UseVisualStyleBackColor = true;
+            // 
+            // saveKeyButton
+            // 
+            this.saveKeyButton.Location = new System.Drawing.Point(431, 25);
+            this.saveKeyButton.Name = "saveKeyButton";
+            this.saveKeyButton.Size = new System.Drawing.Size(130, 30);
+            this.saveKeyButton.TabIndex = 3;
+            this.saveKeyButton.Text = "Save key...";
+            this.saveKeyButton.UseVisualStyleBackColor = true;
+            // 
             // keySelectionLogTextBox
             // 
             this.keySelectionLogTextBox.Location = new System.Drawing.Point(15, 65);
@@ -110,7 +134,7 @@ namespace DoNexDecrypt.GUI
             this.keySelectionLogTextBox.ReadOnly = true;
             this.keySelectionLogTextBox.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             this.keySelectionLogTextBox.Size = new System.Drawing.Size(546, 250);
-            this.keySelectionLogTextBox.TabIndex = 2;
+            this.keySelectionLogTextBox.TabIndex = 4;
             // 
             // decryptionGroupBox
             // 

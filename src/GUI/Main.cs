@@ -22,6 +22,8 @@ namespace DoNexDecrypt.GUI
             {
                 OpenOriginalFile = this.openOriginalFileButton,
                 OpenEncryptedFile = this.openEncryptedFileButton,
+                LoadKey = this.loadKeyButton,
+                SaveKey = this.saveKeyButton,
                 VisibleLog = this.keySelectionLogTextBox
             });
             this.decryptionScreen = new DecryptionScreen(this.decryptionGroupBox, this.navigation, new DecryptionScreen.Parameters
