@@ -1,9 +1,11 @@
 using DoNexDecrypt.Decryptor;
+using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using Xunit;
 
 namespace DoNexDecrypt.Tests
@@ -61,6 +63,7 @@ namespace DoNexDecrypt.Tests
             Assert.Equal(new[] { existing + ".donex" }, issues[FileDecryptionIssue.DecryptedFileExists]);
             Assert.Equal("kept", File.ReadAllText(existing));
             Assert.Equal(new[] { foreign + ".donex" }, issues[FileDecryptionIssue.SkippedWithUnmatchedFooter]);
+            Assert.False(File.Exists(foreign));
             Directory.Delete(directory, true);
         }
 
@@ -77,6 +80,17 @@ namespace DoNexDecrypt.Tests
 
             Assert.Equal(4, issues.Count);
             Directory.Delete(directory, true);
+        }
+
+        [Fact]
+        public void FailsWhenAFolderCannotBeWalked()
+        {
+            string directory = EncryptedSamples.NewTempDirectory();
+
+            var error = Assert.Throws<AggregateException>(() => Task.Run(() => Decrypt(Path.Combine(directory, "missing"))).Wait(10000));
+
+            Assert.IsType<DirectoryNotFoundException>(error.Flatten().InnerException);
+            Directory.Delete(directory);
         }
 
         [Fact]

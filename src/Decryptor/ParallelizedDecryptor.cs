@@ -78,9 +78,9 @@ namespace DoNexDecrypt.Decryptor
                         // Monitor for user cancellation (AKA the worker has been given the signal to cancel)
                         var readerCompletion = filesToDecrypt.Reader.Completion;
                         // Polls every 50 ms. Once the reader side is complete (the writer has
-                        // completed and every path has been taken), the task ends without
-                        // cancelling anything.
-                        while (!workerContext.CancellationPending)
+                        // completed and every path has been taken), or a decryptor has stopped the
+                        // run, the task ends without cancelling anything.
+                        while (!workerContext.CancellationPending && !userCancelled.IsCancellationRequested)
                         {
                             await Task.WhenAny(Task.Delay(POLL_DELAY_MILLIS), readerCompletion);
                             if (readerCompletion.IsCompleted) break;
@@ -102,7 +102,20 @@ namespace DoNexDecrypt.Decryptor
                 {
                     // One consumer per unit of parallelizationMax, all sharing the same reader,
                     // key and mishap dictionary.
-                    decryptors.Add(async () => await DecryptionProcess(filesToDecrypt.Reader, key, fileDecryptionMishaps, userCancelled.Token));
+                    decryptors.Add(async () =>
+                    {
+                        try
+                        {
+                            await DecryptionProcess(filesToDecrypt.Reader, key, fileDecryptionMishaps, userCancelled.Token);
+                        }
+                        catch (DecryptionError)
+                        {
+                            // Stops the whole run: otherwise, once every decryptor has failed, the
+                            // paths left in the channel are never taken and the monitor waits forever.
+                            userCancelled.Cancel();
+                            throw;
+                        }
+                    });
                 }
 
                 // Select is deferred, so the Task.Run calls only happen when ToArray enumerates it
@@ -192,6 +205,7 @@ namespace DoNexDecrypt.Decryptor
                         }
                         catch (IOException e) when (IsDiskFull(e))
                         {
+                            File.Delete(originalFilePath);
                             throw new DecryptionError("I/O error occurred: disk is full");
                         }
                         catch (IOException)
@@ -232,19 +246,24 @@ namespace DoNexDecrypt.Decryptor
          */
         private async Task FileWalkerProcess(ChannelWriter<string> fileChannel, List<string> directories, CancellationToken userCancelled)
         {
-            foreach (string directory in directories)
+            try
             {
-                // EnumerateFiles is lazy, so paths reach the decryptors while the tree is still
-                // being walked.
-                foreach (string file in Directory.EnumerateFiles(directory, "*" + this.encryptedFileExtension, SearchOption.AllDirectories))
+                foreach (string directory in directories)
                 {
-                    await fileChannel.WriteAsync(file, userCancelled);
+                    // EnumerateFiles is lazy, so paths reach the decryptors while the tree is still
+                    // being walked.
+                    foreach (string file in Directory.EnumerateFiles(directory, "*" + this.encryptedFileExtension, SearchOption.AllDirectories))
+                    {
+                        await fileChannel.WriteAsync(file, userCancelled);
+                    }
                 }
             }
-
-            // Only reached after every directory is walked. A cancelled WriteAsync throws before
-            // this point.
-            fileChannel.Complete();
+            finally
+            {
+                // Also reached when a walk or a cancelled WriteAsync throws, so that the decryptors
+                // and the monitor still end.
+                fileChannel.Complete();
+            }
         }
 
         /**
@@ -285,10 +304,12 @@ namespace DoNexDecrypt.Decryptor
                     byte[] readFooter = new byte[Parameters.DONEX_FOOTER_LENGTH_BYTES];
                     
                     // The footer must be read in full and match the key's footer byte for byte. On
-                    // a mismatch the method returns before any block is written.
+                    // a mismatch the still encrypted copy is deleted before any block is written.
                     if (fs.Read(readFooter, 0, readFooter.Length) != readFooter.Length || !readFooter.SequenceEqual(key.FooterBytes))
                     {
                         decryptionMishaps[FileDecryptionIssue.SkippedWithUnmatchedFooter].Add(descriptor.EncryptedFilePath);
+                        fs.Close();
+                        File.Delete(descriptor.DecryptedFilePath);
                         return;
                     }
                 }

@@ -113,8 +113,9 @@ namespace DoNexDecrypt.GUI
             UpdateScreenState();
             if (e.Error != null)
             {
-                // A DecryptionError from a decryption task reaches here inside an AggregateException.
-                Exception error = (e.Error as AggregateException)?.InnerException ?? e.Error;
+                // A DecryptionError from a decryption task reaches here inside an AggregateException,
+                // beside the cancellations of the tasks that it stopped.
+                Exception error = (e.Error as AggregateException)?.InnerExceptions.First(inner => !(inner is OperationCanceledException)) ?? e.Error;
                 AppendMessageToLog($"ERROR: {error.Message}");
                 return;
             }
