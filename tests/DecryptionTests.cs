@@ -90,7 +90,15 @@ namespace DoNexDecrypt.Tests
             var error = Assert.Throws<AggregateException>(() => Task.Run(() => Decrypt(Path.Combine(directory, "missing"))).Wait(10000));
 
             Assert.IsType<DirectoryNotFoundException>(error.Flatten().InnerException);
-            Directory.Delete(directory);
+
+            // A folder at each decrypted path makes all three decryptors fail before sub is reached.
+            Directory.CreateDirectory(Path.Combine(directory, "sub"));
+            Encrypt(Path.Combine(directory, "sub", "d.txt"), 2000);
+            for (int i = 0; i < 3; ++i)
+                Encrypt(Directory.CreateDirectory(Path.Combine(directory, $"{i}.txt")).FullName, 2000);
+            error = Assert.Throws<AggregateException>(() => Task.Run(() => Decrypt(directory)).Wait(10000));
+            Assert.IsType<UnauthorizedAccessException>(error.Flatten().InnerException);
+            Directory.Delete(directory, true);
         }
 
         [Fact]

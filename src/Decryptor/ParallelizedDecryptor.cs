@@ -108,9 +108,10 @@ namespace DoNexDecrypt.Decryptor
                         {
                             await DecryptionProcess(filesToDecrypt.Reader, key, fileDecryptionMishaps, userCancelled.Token);
                         }
-                        catch (DecryptionError)
+                        catch (Exception)
                         {
-                            // Stops the whole run: otherwise, once every decryptor has failed, the
+                            // Any failure, such as a DecryptionError or a copy that cannot be opened,
+                            // stops the whole run: otherwise, once every decryptor has failed, the
                             // paths left in the channel are never taken and the monitor waits forever.
                             userCancelled.Cancel();
                             throw;
