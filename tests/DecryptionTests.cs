@@ -97,7 +97,7 @@ namespace DoNexDecrypt.Tests
             for (int i = 0; i < 3; ++i)
                 Encrypt(Directory.CreateDirectory(Path.Combine(directory, $"{i}.txt")).FullName, 2000);
             error = Assert.Throws<AggregateException>(() => Task.Run(() => Decrypt(directory)).Wait(10000));
-            Assert.IsType<UnauthorizedAccessException>(error.Flatten().InnerException);
+            Assert.IsType<UnauthorizedAccessException>(error.Flatten().InnerExceptions.First(inner => !(inner is OperationCanceledException)));
             Directory.Delete(directory, true);
         }
 

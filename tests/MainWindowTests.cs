@@ -4,6 +4,7 @@ using Xunit;
 
 namespace DoNexDecrypt.Tests
 {
+    [Collection("Forms")]
     public class MainWindowTests
     {
         [Fact]

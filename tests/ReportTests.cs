@@ -7,6 +7,8 @@ using Xunit;
 
 namespace DoNexDecrypt.Tests
 {
+    // Shares a collection with MainWindowTests, so that no two threads drive Mono's Windows Forms at once.
+    [Collection("Forms")]
     public class ReportTests
     {
         [Fact]
