@@ -14,7 +14,7 @@ namespace DoNexDecrypt.Decryptor
         /// </summary>
         public const int DONEX_FOOTER_LENGTH_BYTES = 512;
         public const int BLOCK_SIZE = 1024 * 1024;
-        // Parse INI file version only to this value
+        // Key files are read only up to this version
         public const uint MAX_SUPPORTED_VERSION = 1;
         public const uint FILE_EXTENSION_CHARACTERS_COUNT = 9;
         private const uint ALIGNMENT_FOR_LOCAL_DISK_MODE = 65536;
@@ -115,8 +115,7 @@ namespace DoNexDecrypt.Decryptor
             string originalFileWithoutDoNexExtension = encryptedFileInfo.FullName.Substring(0, encryptedFileInfo.FullName.Length - encryptedFileInfo.Extension.Length);
 
             (var footerValid, var blockDescriptors) = CalculateEncryptedBlocksAndFooterValidity(originalFileLength, decryptionMode);
-            var fdd = new FileDecryptionDescriptor(blockDescriptors, originalFileLength, originalFileWithoutDoNexExtension, encryptedFileInfo.FullName, footerValid);
-            return fdd;
+            return new FileDecryptionDescriptor(blockDescriptors, originalFileLength, originalFileWithoutDoNexExtension, encryptedFileInfo.FullName, footerValid);
         }
 
         /**
@@ -140,7 +139,7 @@ namespace DoNexDecrypt.Decryptor
 
             // LocalDisk rounds each block start up to the next 64 KiB boundary. NetworkShare uses
             // 1, which leaves offsets unchanged.
-            int memoryAlignment = (int)(decryptionMode == DecryptionMode.LocalDisk ? 65536 : 1);
+            int memoryAlignment = (int)(decryptionMode == DecryptionMode.LocalDisk ? ALIGNMENT_FOR_LOCAL_DISK_MODE : 1);
             long subdivisionCount;
             // These calculations are derived directly from the DoNex algorithm.
             if (originalFileLength <= (10 * 1024 * 1024))
@@ -163,7 +162,7 @@ namespace DoNexDecrypt.Decryptor
 
             // Below 1 MiB the whole file is one block starting at 0. subdivisionCount is 1 here,
             // so the footer counts as valid.
-            if (originalFileLength < 1024 * 1024)
+            if (originalFileLength < BLOCK_SIZE)
             {
                 // All the file is valid, and encrypted.
                 encryptedBlockDescriptors.Add(new EncryptedBlockDescriptor((uint)originalFileLength, false, 0));
@@ -189,7 +188,7 @@ namespace DoNexDecrypt.Decryptor
                     if (seekLocation + BLOCK_SIZE <= originalFileLength)
                     {
                         // Standard case, where the natural subsection could yield 2^20 bytes of data.
-                        encryptedBlockDescriptors.Add(new EncryptedBlockDescriptor(1048576, true, seekLocation));
+                        encryptedBlockDescriptors.Add(new EncryptedBlockDescriptor(BLOCK_SIZE, true, seekLocation));
                     } 
                     else if (seekLocation + BLOCK_SIZE <= originalFileLength + DONEX_FOOTER_LENGTH_BYTES)
                     {
