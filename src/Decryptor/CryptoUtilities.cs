@@ -42,11 +42,10 @@ namespace DoNexDecrypt.Decryptor
 
                 if (!descriptor.HasValidFooter)
                     throw new ArgumentException("Provided encrypted file does not have a valid footer. Please use different file samples.");
-                // The footer is the last FOOTER_SIZE bytes of the encrypted file and is stored
-                // with the key.
-                const int FOOTER_SIZE = (int)Parameters.DONEX_FOOTER_LENGTH_BYTES;
-                byte[] footerBytes = new byte[FOOTER_SIZE];
-                encryptedFileStream.Seek(-FOOTER_SIZE, SeekOrigin.End);
+                // The footer is the last DONEX_FOOTER_LENGTH_BYTES bytes of the encrypted file and
+                // is stored with the key.
+                byte[] footerBytes = new byte[Parameters.DONEX_FOOTER_LENGTH_BYTES];
+                encryptedFileStream.Seek(-Parameters.DONEX_FOOTER_LENGTH_BYTES, SeekOrigin.End);
                 if (encryptedFileStream.Read(footerBytes, 0, footerBytes.Length) != footerBytes.Length)
                     throw new ArgumentException("Provided encrypted file has an incomplete footer. Please use different file samples.");
                 if (encryptedBlockDescriptors.Count < 1)
@@ -82,7 +81,7 @@ namespace DoNexDecrypt.Decryptor
                     !keyStreams.Where(keystream => keystream.Length == firstBlockKeyStream.Length)
                      .All(keystream => keystream.SequenceEqual(firstBlockKeyStream)))
                     throw new InvalidDataException("Keystreams recovered from file pair mismatch. Possible encryption failure occurred");
-                return new KeyStream(firstBlockKeyStream, footerBytes, 1);
+                return new KeyStream(firstBlockKeyStream, footerBytes, Parameters.MAX_SUPPORTED_VERSION);
                 
             }
         }
@@ -99,7 +98,7 @@ namespace DoNexDecrypt.Decryptor
                 throw new ArgumentException("a and b must have the same length");
             byte[] ret = new byte[a.Length];
             for (int i = 0; i < a.Length; ++i)
-                ret[i] = (byte)((byte)a[i] ^ (byte)b[i]);
+                ret[i] = (byte)(a[i] ^ b[i]);
             return ret;
         }
     }

@@ -55,7 +55,7 @@ namespace DoNexDecrypt.Decryptor
             DecryptionThreadCount = 5;
             AcceptedDisclaimer = false;
             DecryptionMode = DecryptionMode.LocalDisk;
-            DecryptionKeyStream = new KeyStream(1);
+            DecryptionKeyStream = new KeyStream(Parameters.MAX_SUPPORTED_VERSION);
         }
 
         public static Settings Instance
