@@ -195,10 +195,10 @@ namespace DoNexDecrypt.GUI
         {
             if (key.CompleteKey)
                 return true;
-            string cookedMessage = fromSavedKey ? "Loaded key is incomplete." : "Files provided are too small.";
+            string reason = fromSavedKey ? "Loaded key is incomplete." : "Files provided are too small.";
             // The key length is the upper bound on decryptable file size: a key of 4096 bytes only
             // covers files under 4096 bytes.
-            string message = $"{cookedMessage} Only files that are smaller than {key.Bytes.Length} bytes can be decrypted." +
+            string message = $"{reason} Only files that are smaller than {key.Bytes.Length} bytes can be decrypted." +
                 Environment.NewLine + "If you want to decrypt all files, please choose a file sample where the files are at least 1MB in size or try another saved key file." +
                 Environment.NewLine + "Continue with an incomplete key?";
             var result = MessageBox.Show(message, "Incomplete key", MessageBoxButtons.YesNo, MessageBoxIcon.Warning);
@@ -214,9 +214,9 @@ namespace DoNexDecrypt.GUI
         private void UpdateScreenState()
         {
             // Next is enabled only when a stored key has both keystream and footer bytes.
-            bool nextAvaible = Settings.Instance.DecryptionKeyStream.Loaded;
-            parameters.SaveKey.Enabled = nextAvaible;
-            navigation.SetNavigationStateTo(NavigationDirection.Forward, nextAvaible, "Next");
+            bool nextAvailable = Settings.Instance.DecryptionKeyStream.Loaded;
+            parameters.SaveKey.Enabled = nextAvailable;
+            navigation.SetNavigationStateTo(NavigationDirection.Forward, nextAvailable, "Next");
             navigation.SetNavigationStateTo(NavigationDirection.Backward, true, "Close");
             // The back button always closes the tool from this screen, since it is the first step.
             navigation.SwitchNavigationToExit(NavigationDirection.Backward);
